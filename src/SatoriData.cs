@@ -594,7 +594,7 @@ namespace Satolist
 			}
 
 			{
-				Regex r = new Regex("[「,（].*?[」,）]", RegexOptions.None);
+				Regex r = new Regex("[「（].*?[」）]", RegexOptions.None);
 				MatchCollection matches = r.Matches(line);
 
 				foreach (Match match in matches)

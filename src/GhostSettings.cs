@@ -1,0 +1,7 @@
+namespace Satolist
+{
+	public static class GhostSettings
+	{
+		public static GhostData mCurrent = new GhostData();
+	}
+}

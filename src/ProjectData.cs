@@ -1,0 +1,29 @@
+using System;
+using System.IO;
+using System.Text;
+
+namespace Satolist
+{
+	/// <summary>
+	/// 起動時に設定ファイルから読む設定
+	/// </summary>
+	public static class ProjectData
+	{
+		public static readonly string SettingsPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Satolist", "settings.txt");
+
+		public static IntSaveSetting autoInsertNextLine = new IntSaveSetting("-autoInsertNextLine", 0);  // イベントの後ろに入れる空行の数
+		public static BoolSaveSetting disableListDefault = new BoolSaveSetting("-disableListDefault", false);
+		public static bool isDisableListDefault;  // 設定記述のない辞書を管理外にする
+
+		public static void Load(string path)
+		{
+			if (!File.Exists(path)) return;
+			foreach (string line in File.ReadAllLines(path, Encoding.UTF8))
+			{
+				autoInsertNextLine.Load(line);
+				disableListDefault.Load(line);
+			}
+			isDisableListDefault = disableListDefault.mValue;
+		}
+	}
+}
