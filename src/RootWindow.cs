@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Satolist.Properties;
@@ -387,6 +390,89 @@ namespace Satolist
 
 		#endregion
 
+		#region アップロード
+
+		public List<string> CreateUpdate(UploadWizard.UPLOAD_TYPE type, EasyDeveloperOptionsAnalyzer opt)
+		{
+			return CreateUpdate(this, null, type, opt);
+		}
+
+		// 対象フォルダに updates2.dau と updates.txt を書き、アップロードするファイルの相対パスを返す
+		public static List<string> CreateUpdate(RootWindow root, string source_dir, UploadWizard.UPLOAD_TYPE type, EasyDeveloperOptionsAnalyzer opt)
+		{
+			string dir = UploadDirectory(root, source_dir, type);
+			List<string> files = UploadFiles(dir, opt, "noupdate").Where(f => f != "updates2.dau" && f != "updates.txt").ToList();
+			StringBuilder dau = new StringBuilder();
+			StringBuilder txt = new StringBuilder("charset,UTF-8\r\n");
+			using (MD5 md5 = MD5.Create())
+			{
+				foreach (string file in files)
+				{
+					byte[] data = File.ReadAllBytes(Path.Combine(dir, file));
+					string hash = BitConverter.ToString(md5.ComputeHash(data)).Replace("-", "").ToLowerInvariant();
+					string line = file + "\u0001" + hash + "\u0001size=" + data.Length + "\u0001\r\n";
+					dau.Append(line);
+					txt.Append("file," + line);
+				}
+			}
+			File.WriteAllText(Path.Combine(dir, "updates2.dau"), dau.ToString());
+			File.WriteAllText(Path.Combine(dir, "updates.txt"), txt.ToString());
+			files.Add("updates2.dau");
+			files.Add("updates.txt");
+			return files;
+		}
+
+		public void CreateNar(string path, UploadWizard.UPLOAD_TYPE type, EasyDeveloperOptionsAnalyzer opt)
+		{
+			CreateNar(this, null, path, type, opt);
+		}
+
+		// 対象フォルダを zip にまとめる
+		public static void CreateNar(RootWindow root, string source_dir, string path, UploadWizard.UPLOAD_TYPE type, EasyDeveloperOptionsAnalyzer opt)
+		{
+			string dir = UploadDirectory(root, source_dir, type);
+			using (ZipArchive zip = ZipFile.Open(path, ZipArchiveMode.Create))
+			{
+				foreach (string file in UploadFiles(dir, opt, "nonar"))
+				{
+					zip.CreateEntryFromFile(Path.Combine(dir, file), file);
+				}
+			}
+		}
+
+		// source_dir、なければゴーストは satori.Directory の２階層上、シェルは選択しているシェル
+		private static string UploadDirectory(RootWindow root, string source_dir, UploadWizard.UPLOAD_TYPE type)
+		{
+			if (source_dir != null) return Path.GetFullPath(source_dir);
+			return Path.GetFullPath((type == UploadWizard.UPLOAD_TYPE.GHOST) ? root.satori.Directory + "/../.." : root.surfaces.directory);
+		}
+
+		// フォルダ以下のファイルの相対パス。option のついたものは除く
+		private static List<string> UploadFiles(string dir, EasyDeveloperOptionsAnalyzer opt, string option)
+		{
+			return Directory.GetFiles(dir, "*", SearchOption.AllDirectories).Select(f => RelativePath(dir, f))
+				.Where(f => opt == null || !opt.HasOption(f, option)).OrderBy(f => f, StringComparer.Ordinal).ToList();
+		}
+
+		private void OpenUploadWizard(UploadWizard.UPLOAD_TYPE type)
+		{
+			if (satori == null) return;
+			string dir = UploadDirectory(this, null, type);
+			new UploadWizard(this, type, new EasyDeveloperOptionsAnalyzer(Path.Combine(dir, "developer_options.txt"))).Show(this);
+		}
+
+		private void mUploadGhostMenu_Click(object sender, EventArgs e)
+		{
+			OpenUploadWizard(UploadWizard.UPLOAD_TYPE.GHOST);
+		}
+
+		private void mUploadShellMenu_Click(object sender, EventArgs e)
+		{
+			OpenUploadWizard(UploadWizard.UPLOAD_TYPE.SHELL);
+		}
+
+		#endregion
+
 		#region Windows フォーム デザイナで生成されたコード
 
 		private MenuStrip mMainMenu;
@@ -405,6 +491,8 @@ namespace Satolist
 		private ToolStripMenuItem mRemoveEventMenu;
 		private ToolStripMenuItem mToolMenu;
 		private ToolStripMenuItem mSurfaceMultiplierMenu;
+		private ToolStripMenuItem mUploadGhostMenu;
+		private ToolStripMenuItem mUploadShellMenu;
 		private SplitContainer mMainSplit;
 		private SplitContainer mLeftSplit;
 		private TextBox mSearchBox;
@@ -431,6 +519,8 @@ namespace Satolist
 			this.mRemoveEventMenu = new ToolStripMenuItem();
 			this.mToolMenu = new ToolStripMenuItem();
 			this.mSurfaceMultiplierMenu = new ToolStripMenuItem();
+			this.mUploadGhostMenu = new ToolStripMenuItem();
+			this.mUploadShellMenu = new ToolStripMenuItem();
 			this.mMainSplit = new SplitContainer();
 			this.mLeftSplit = new SplitContainer();
 			this.mSearchBox = new TextBox();
@@ -474,10 +564,14 @@ namespace Satolist
 			this.mAddEventMenu.Click += new EventHandler(this.mAddEventMenu_Click);
 			this.mRemoveEventMenu.Text = "削除(&D)";
 			this.mRemoveEventMenu.Click += new EventHandler(this.mRemoveEventMenu_Click);
-			this.mToolMenu.DropDownItems.AddRange(new ToolStripItem[] { this.mSurfaceMultiplierMenu });
+			this.mToolMenu.DropDownItems.AddRange(new ToolStripItem[] { this.mSurfaceMultiplierMenu, this.mUploadGhostMenu, this.mUploadShellMenu });
 			this.mToolMenu.Text = "ツール(&T)";
 			this.mSurfaceMultiplierMenu.Text = "サーフェス拡大縮小(&S)...";
 			this.mSurfaceMultiplierMenu.Click += new EventHandler(this.mSurfaceMultiplierMenu_Click);
+			this.mUploadGhostMenu.Text = "ゴーストをアップロード(&G)...";
+			this.mUploadGhostMenu.Click += new EventHandler(this.mUploadGhostMenu_Click);
+			this.mUploadShellMenu.Text = "シェルをアップロード(&H)...";
+			this.mUploadShellMenu.Click += new EventHandler(this.mUploadShellMenu_Click);
 			// 
 			// eventTree
 			// 

@@ -699,6 +699,7 @@ namespace Satolist
 			// Stored so that UpdateRetry, which gets no flag of its own, knows whether it may
 			// touch the UI.
 			mEnableInvoke = enable_invoke;
+			GetUploadSetting(false).mNarName = item.mNarName;
 			UploadProgressItem progress = new UploadProgressItem();
 			progress.end = UploadProgressItem.ENDINFOMATION.STAY;
 			progress.max = 1;
@@ -801,8 +802,8 @@ namespace Satolist
 					progress.title = "narをアップロードしています。";
 					ProgressInvoke(progress, enable_invoke);
 
-					// The remote file name is the mNarName copied into the nar setting by
-					// OpenUpdateReadyPanel, so that panel must run before this upload starts.
+					// The remote file name is the preset's mNarName, copied into the nar setting at
+					// the top of this method.
 					ftp.UpLoad(temp_dir + "nar_arc/temp.nar", GetUploadSetting(false).mNarName);
 					mUploadedFiles.Add(GetUploadSetting(false).mNarName);
 
