@@ -30,7 +30,7 @@ namespace Satolist
 			mUserName = user;
 			mPassword = password;
 			mHost = host;
-			mDirectory = directory ?? "";
+			mDirectory = directory;
 			mIsUsePassive = passive;
 			mIsUseSSL = ssl;
 		}

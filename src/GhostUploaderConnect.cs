@@ -38,8 +38,8 @@ namespace Satolist
 			using (MultipartFormDataContent content = new MultipartFormDataContent())
 			{
 				content.Add(new StringContent(mAction), "action");
-				content.Add(new StringContent(mUserName ?? ""), "id");
-				content.Add(new StringContent(mPassword ?? ""), "password");
+				content.Add(new StringContent(mUserName), "id");
+				content.Add(new StringContent(mPassword), "password");
 				if (mTarget != null) content.Add(new StringContent(mTarget), "target");
 				if (mItem != null) content.Add(new StringContent(mItem), "item");
 				content.Add(new ByteArrayContent(File.ReadAllBytes(nar)), "file", Path.GetFileName(nar));
