@@ -49,6 +49,11 @@ namespace Satolist
 		public void OpenGhost(string ghostDirectory)
 		{
 			string master = Path.GetFullPath(Path.Combine(ghostDirectory, "ghost/master"));
+			if (!Directory.Exists(master))
+			{
+				MessageBox.Show(this, "このフォルダには ghost/master がありません。", "開く", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				return;
+			}
 			satori = new SatoriData(this);
 			satori.Directory = master;
 			surfaces.directory = Path.GetFullPath(Path.Combine(ghostDirectory, "shell/master"));
@@ -253,7 +258,7 @@ namespace Satolist
 		{
 			SatoriDic selected = eventTree.SelectedDictionary;
 			string path = Path.Combine((selected != null) ? selected.folderName : satori.Directory, name);
-			if (satori.IsExistFile(path)) return false;
+			if (satori.IsExistFile(path) || File.Exists(path)) return false;
 			satori.NewSatoriDic(path, (selected != null) ? selected.folderNameN : SatolistCommons.SATORI_ROOT_FOLDER);
 			eventTree.UpdateList();
 			return true;
@@ -307,6 +312,7 @@ namespace Satolist
 			CloseDictionaryEvent(ev.Dictionary, ev);
 			ev.RemoveEvent();
 			satori.UpdateEvents();
+			ClearSearchResult();
 			eventList.ClearList();
 			reference.ClearList();
 			eventTree.UpdateList();

@@ -7,10 +7,10 @@ namespace Satolist
 		// 辞書フォルダ直下の別名
 		public const string SATORI_ROOT_FOLDER = "<里々 ルートフォルダ>";
 
-		// "dic*.txt" のようなワイルドカードを、名前全体に合う正規表現にする
+		// "dic*.txt" のようなワイルドカードを、名前全体に合う正規表現にする。Windows と同じく大文字小文字を区別しない
 		public static string CreateWildCard(string wildCard)
 		{
-			return "^" + Regex.Escape(wildCard).Replace("\\*", ".*").Replace("\\?", ".") + "$";
+			return "(?i)^" + Regex.Escape(wildCard).Replace("\\*", ".*").Replace("\\?", ".") + "$";
 		}
 
 		// ＃ 以降のコメントを除く。φ の直後の ＃ は文字として残す

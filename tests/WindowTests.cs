@@ -80,8 +80,9 @@ namespace Satolist.Tests
 		[Fact]
 		public void J2_OpenReadsEveryDictionaryUnderGhostMaster()
 		{
+			TestGhost.Write(mGhost, "ghost/master/sub/Dic_Up.TXT", TestGhost.DIC_SUB);
 			Open();
-			Assert.Equal(new[] { "dic01.txt", "dic_off.txt", "sub/dic_sub.txt" }, mRoot.satori.Dictionaries.Select(d => d.fileNameN).OrderBy(n => n, StringComparer.Ordinal));
+			Assert.Equal(new[] { "dic01.txt", "dic_off.txt", "sub/Dic_Up.TXT", "sub/dic_sub.txt" }, mRoot.satori.Dictionaries.Select(d => d.fileNameN).OrderBy(n => n, StringComparer.Ordinal));
 			Assert.Equal("説明", Dic("dic01.txt").descript);
 			Assert.Equal("sub/", Dic("sub/dic_sub.txt").folderNameN);
 			Assert.False(Dic("dic_off.txt").isManaged);
@@ -148,6 +149,8 @@ namespace Satolist.Tests
 			Select(mRoot, "sub/dic_sub.txt");
 			Assert.True(mRoot.NewDictionary("dic_new.txt"));
 			Assert.False(mRoot.NewDictionary("dic_new.txt"));
+			TestGhost.Write(mGhost, "ghost/master/sub/secret.txt", "secret");
+			Assert.False(mRoot.NewDictionary("secret.txt"));
 			Assert.Contains("sub/dic_new.txt", mRoot.eventTree.Nodes.Cast<TreeNode>().Select(n => n.Text));
 			Menu(mRoot, "ファイル(&F)", "保存(&S)");
 			Assert.True(File.Exists(Path.Combine(mGhost, "ghost/master/sub/dic_new.txt")));
@@ -208,8 +211,10 @@ namespace Satolist.Tests
 
 			Select(mRoot, "dic01.txt\\＊OnNew");
 			mRoot.eventList.Items[0].Selected = true;
+			mRoot.Search("OnNew");
 			Menu(mRoot, "イベント(&E)", "削除(&D)");
 			Assert.Null(mRoot.satori.FindEventFirst("OnNew"));
+			Assert.Empty(Find<EventListView>(mRoot, "mSearchResult").Items);
 			mRoot.satori.DeleteDictionary(Dic("dic01.txt"));
 		}
 
