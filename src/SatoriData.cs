@@ -165,14 +165,16 @@ namespace Satolist
 			root.reference.ClearList();
 			root.eventList.ClearList();
 			root.CloseDictionaryEvent(dic, null);
-			// Only talk and word events were entered in the name index; the header event never
-			// was, so it is skipped here.
+			// Only talk and word events of visible dictionaries were entered in the name index;
+			// the header event and hidden dictionaries never were, so they are skipped here.
 			foreach (var ev in dic.eventList) {
-				if (ev.EventType == SatoriEvent.TYPE.EVENT || ev.EventType == SatoriEvent.TYPE.WORD) {
+				if ((ev.EventType == SatoriEvent.TYPE.EVENT || ev.EventType == SatoriEvent.TYPE.WORD) && satoriDic.ContainsKey(ev.Name)) {
 					satoriDic[ev.Name].Remove(ev);
 				}
 			}
 			satoriFiles.Remove(dic.fileNameN);
+			loadedFiles.Remove(dic.fileName);
+			loadedFilesN.Remove(dic.fileNameN);
 			if (File.Exists(dic.fileName)) {
 				// Goes to the recycle bin rather than being removed outright; only error dialogs
 				// are shown.
@@ -461,31 +463,33 @@ namespace Satolist
 							fileName,
 							Encoding.GetEncoding("Shift_JIS"));
 			}
-			if (isUnmanaged) {
-				// 強制未管理指定の場合
+			try {
+				if (isUnmanaged) {
+					// 強制未管理指定の場合
 
-				insertDic = AddSatoriDicInternal(sr, fileName, fileNameN, folderNameN, isTemp);
+					insertDic = AddSatoriDicInternal(sr, fileName, fileNameN, folderNameN, isTemp);
 
-				// すべてを UnManaged にしてしまう
+					// すべてを UnManaged にしてしまう
 
-				ManagedToUnManaged(insertDic);
-				insertDic.isChanged = false;
-			} else {
-				insertDic = AddSatoriDicInternal(sr, fileName, fileNameN, folderNameN, isTemp);
+					ManagedToUnManaged(insertDic);
+					insertDic.isChanged = false;
+				} else {
+					insertDic = AddSatoriDicInternal(sr, fileName, fileNameN, folderNameN, isTemp);
 
-				// 設定ファイル用でなければ実行する。
-				if (!is_settings_file) {
-					// A file is demoted to unmanaged when its header sets a nonzero disable_list,
-					// or when it has none and the project default disables lists. Clearing
-					// isChanged keeps this from forcing a save.
-					if ((insertDic.readMode == 1) || (insertDic.readMode == -1 && ProjectData.isDisableListDefault)) {
-						ManagedToUnManaged(insertDic);
-						insertDic.isChanged = false;
+					// 設定ファイル用でなければ実行する。
+					if (!is_settings_file) {
+						// A file is demoted to unmanaged when its header sets a nonzero disable_list,
+						// or when it has none and the project default disables lists. Clearing
+						// isChanged keeps this from forcing a save.
+						if ((insertDic.readMode == 1) || (insertDic.readMode == -1 && ProjectData.isDisableListDefault)) {
+							ManagedToUnManaged(insertDic);
+							insertDic.isChanged = false;
+						}
 					}
 				}
+			} finally {
+				sr.Close();
 			}
-
-			sr.Close();
 
 			return insertDic;
 		}
@@ -498,7 +502,7 @@ namespace Satolist
 			dic.unmanagedText = null;
 			dic.isManaged = true;
 
-			AddSatoriDicInternal(reader, null, null, null, true, dic);
+			AddSatoriDicInternal(reader, dic.fileName, dic.fileNameN, dic.folderNameN, true, dic);
 			
 			root.satori.UpdateEvents();
 		}

@@ -177,6 +177,12 @@ namespace Satolist.Tests
 			Assert.Empty(Find<EventListView>(mRoot, "mSearchResult").Items);
 			Assert.DoesNotContain("dic01.txt", mRoot.eventTree.Nodes.Cast<TreeNode>().Select(n => n.Text));
 			Assert.False(File.Exists(Path.Combine(mGhost, "ghost/master/dic01.txt")));
+
+			Dic("sub/dic_sub.txt").isVisible = false;
+			mRoot.satori.UpdateEvents();
+			mRoot.satori.DeleteDictionary(Dic("sub/dic_sub.txt"));
+			Assert.Null(Dic("sub/dic_sub.txt"));
+			Assert.False(File.Exists(Path.Combine(mGhost, "ghost/master/sub/dic_sub.txt")));
 		}
 
 		[Fact]
@@ -193,6 +199,7 @@ namespace Satolist.Tests
 			Select(mRoot, "sub/dic_sub.txt");
 			Menu(mRoot, "辞書(&D)", "管理下に戻す(&M)");
 			Assert.Equal(new[] { "\\0sub" }, Dic("sub/dic_sub.txt").eventList[1].Lines);
+			Assert.Equal(Dic("sub/dic_sub.txt").fileName, Dic("sub/dic_sub.txt").eventList[1].FileName);
 			Menu(mRoot, "ファイル(&F)", "保存(&S)");
 			Menu(mRoot, "辞書(&D)", "再読み込み(&R)");
 			Assert.True(Dic("sub/dic_sub.txt").isManaged);
