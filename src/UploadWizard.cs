@@ -43,7 +43,7 @@ namespace Satolist
 			}
 			mOpt = opt;
 			
-			checkBoxNoShell.Checked = mGhostData.mIsUpdateUploadNoShell;
+			checkBoxNoShell.Checked = checkBoxNoShell.Enabled && mGhostData.mIsUpdateUploadNoShell;
 			defUpload.Checked = mGhostData.mIsUpdateUploadDiff;
 
 			if (mGhostData.mIsUploadNar)
