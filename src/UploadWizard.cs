@@ -48,7 +48,7 @@ namespace Satolist
 
 			if (mGhostData.mIsUploadNar)
 			{
-				updateTypeNar.Checked = true;
+				uploadTypeNar.Checked = true;
 			}
 			else if (mGhostData.mIsUploadBoth)
 			{
@@ -56,7 +56,7 @@ namespace Satolist
 			}
 			else
 			{
-				uploadypeUpdate.Checked = true;
+				uploadTypeUpdate.Checked = true;
 			}
 
 			// With no saved upload settings the wizard stops on the notice panel, where only
@@ -120,7 +120,7 @@ namespace Satolist
 		}
 
 		public bool mEnableInvoke = true;
-		private string oridinalProgressText = "";
+		private string originalProgressText = "";
 		/// <summary>
 		/// Filled on the upload thread and read on the UI thread only when a COMPLETED result
 		/// arrives.
@@ -241,7 +241,7 @@ namespace Satolist
 			switch (mState)
 			{
 				case STATE.UPLOAD_TYPE_SELECT:
-					if (uploadypeUpdate.Checked)
+					if (uploadTypeUpdate.Checked)
 						mMode = UPLOAD_MODE.UPDATE;
 					else if (uploadTypeBoth.Checked)
 						mMode = UPLOAD_MODE.BOTH;
@@ -706,7 +706,7 @@ namespace Satolist
 			progress.value = 0;
 			progress.title = "narを作成しています。";
 			progress.message = "";
-			oridinalProgressText = "";
+			originalProgressText = "";
 			String temp_dir = null;
 			if (mRoot != null)
 			{
@@ -884,9 +884,9 @@ namespace Satolist
 				{
 					//差分配信 支援データ読み込みと前処理
 					//ステップ１　updates2.dau パース
-					oridinalProgressText = "updates2.dau";
+					originalProgressText = "updates2.dau";
 					progress.title = "差分情報の取得中です。";
-					progress.message = oridinalProgressText;
+					progress.message = originalProgressText;
 					ProgressInvoke(progress, enable_invoke);
 					try
 					{
@@ -898,7 +898,7 @@ namespace Satolist
 						// A cancel during the updates2.dau download ends the whole upload here.
 						// Any other failure falls through to updates.txt as the second source of
 						// remote hashes.
-						if (mTryCancel && mTryCancel)
+						if (mTryCancel)
 						{
 							progress.end = UploadProgressItem.ENDINFOMATION.CANCELED;
 							progress.value = progress.max;
@@ -922,7 +922,7 @@ namespace Satolist
 							{
 								// If updates.txt also fails without a cancel, hash_new stays as it
 								// was constructed and the file loop still runs.
-								if (mTryCancel && mTryCancel)
+								if (mTryCancel)
 								{
 									progress.end = UploadProgressItem.ENDINFOMATION.CANCELED;
 									progress.value = progress.max;
@@ -954,7 +954,7 @@ namespace Satolist
 					if (mTryCancel)
 						break;
 					progress.message = "Upload: " + count + " / " + files.Count + " " + name;
-					oridinalProgressText = progress.message;
+					originalProgressText = progress.message;
 					ProgressInvoke(progress, enable_invoke);
 					// Skipped files still advance the bar, so value reaches max. For example, with
 					// 10 files of which 4 are under shell/, value still counts up to 10.
@@ -1042,22 +1042,22 @@ namespace Satolist
 					if (uli.mNarName == "*LOGIN_GHOST_UPLOADER*" || uli.mUploadMode == UploadListItem.UploadMode.NarNaLoader)
 					{
 						string info = "■ななろだ アップロード\r\nホスト名: "+ uli.mHostName + "\r\nゴーストID: " +uli.mUserName;
-						if (!updateTypeNar.Checked)
+						if (!uploadTypeNar.Checked)
 						{
 							info += "\r\n\r\nこのアップロード構成はNAR単体のアップロードでのみ使用可能です。";
 						}
 						targetUpdateSetting.Text = info;
-						buttonNext.Enabled = updateTypeNar.Checked;
+						buttonNext.Enabled = uploadTypeNar.Checked;
 					}
 					else if (uli.mUploadMode == UploadListItem.UploadMode.NarNaLoader2)
 					{
 						string info = "■ななろだ Version2 アップロード\r\nホスト名: " + uli.mHostName + "\r\nゴーストID: " + uli.mDirectory;
-						if (!updateTypeNar.Checked)
+						if (!uploadTypeNar.Checked)
 						{
 							info += "\r\n\r\nこのアップロード構成はNAR単体のアップロードでのみ使用可能です。。";
 						}
 						targetUpdateSetting.Text = info;
-						buttonNext.Enabled = updateTypeNar.Checked;
+						buttonNext.Enabled = uploadTypeNar.Checked;
 					}
 					else
 					{
@@ -1068,7 +1068,7 @@ namespace Satolist
 			}
 		}
 
-		private void uploadypeUpdate_CheckedChanged(object sender, EventArgs e)
+		private void uploadTypeUpdate_CheckedChanged(object sender, EventArgs e)
 		{
 
 		}
@@ -1081,11 +1081,11 @@ namespace Satolist
 		{
 			if (mEnableInvoke)
 			{
-				this.Invoke(new UploadProgressText(UpdateProgressTextUpdate), oridinalProgressText + " (リトライ中... " + retry.ToString() + "回目)");
+				this.Invoke(new UploadProgressText(UpdateProgressTextUpdate), originalProgressText + " (リトライ中... " + retry.ToString() + "回目)");
 			}
 			else
 			{
-				Console.WriteLine(oridinalProgressText + " (リトライ中... " + retry.ToString() + "回目)");
+				Console.WriteLine(originalProgressText + " (リトライ中... " + retry.ToString() + "回目)");
 			}
 		}
 
@@ -1102,8 +1102,8 @@ namespace Satolist
 		private Button buttonBack;
 		private Button buttonCancel;
 		private Panel uploadTypeSelectPanel;
-		private RadioButton updateTypeNar;
-		private RadioButton uploadypeUpdate;
+		private RadioButton uploadTypeNar;
+		private RadioButton uploadTypeUpdate;
 		private Label label2;
 		private Panel targetSelectPanel;
 		private ListBox listBox1;
@@ -1161,8 +1161,8 @@ namespace Satolist
 			this.uploadTypeSelectPanel = new System.Windows.Forms.Panel();
 			this.uploadTypeBoth = new System.Windows.Forms.RadioButton();
 			this.label7 = new System.Windows.Forms.Label();
-			this.updateTypeNar = new System.Windows.Forms.RadioButton();
-			this.uploadypeUpdate = new System.Windows.Forms.RadioButton();
+			this.uploadTypeNar = new System.Windows.Forms.RadioButton();
+			this.uploadTypeUpdate = new System.Windows.Forms.RadioButton();
 			this.label2 = new System.Windows.Forms.Label();
 			this.targetSelectPanel = new System.Windows.Forms.Panel();
 			this.targetUpdateSetting = new System.Windows.Forms.Label();
@@ -1255,8 +1255,8 @@ namespace Satolist
 			// 
 			this.uploadTypeSelectPanel.Controls.Add(this.uploadTypeBoth);
 			this.uploadTypeSelectPanel.Controls.Add(this.label7);
-			this.uploadTypeSelectPanel.Controls.Add(this.updateTypeNar);
-			this.uploadTypeSelectPanel.Controls.Add(this.uploadypeUpdate);
+			this.uploadTypeSelectPanel.Controls.Add(this.uploadTypeNar);
+			this.uploadTypeSelectPanel.Controls.Add(this.uploadTypeUpdate);
 			this.uploadTypeSelectPanel.Controls.Add(this.label2);
 			this.uploadTypeSelectPanel.Location = new System.Drawing.Point(0, 0);
 			this.uploadTypeSelectPanel.Name = "uploadTypeSelectPanel";
@@ -1283,28 +1283,28 @@ namespace Satolist
 			this.label7.TabIndex = 3;
 			this.label7.Text = "この機能はsatori.dllがあるフォルダから２階層上のフォルダをゴーストのフォルダと認識して、\r\nそれ以下のフォルダとファイルについて処理を行います。\r\nフォルダ構造を確認の上、使用してください。";
 			// 
-			// updateTypeNar
+			// uploadTypeNar
 			// 
-			this.updateTypeNar.AutoSize = true;
-			this.updateTypeNar.Location = new System.Drawing.Point(22, 88);
-			this.updateTypeNar.Name = "updateTypeNar";
-			this.updateTypeNar.Size = new System.Drawing.Size(262, 28);
-			this.updateTypeNar.TabIndex = 2;
-			this.updateTypeNar.Text = "nar アーカイブ ファイル\r\n（「ななろだ」へのアップロードはこちらを選択します。）";
-			this.updateTypeNar.UseVisualStyleBackColor = true;
+			this.uploadTypeNar.AutoSize = true;
+			this.uploadTypeNar.Location = new System.Drawing.Point(22, 88);
+			this.uploadTypeNar.Name = "uploadTypeNar";
+			this.uploadTypeNar.Size = new System.Drawing.Size(262, 28);
+			this.uploadTypeNar.TabIndex = 2;
+			this.uploadTypeNar.Text = "nar アーカイブ ファイル\r\n（「ななろだ」へのアップロードはこちらを選択します。）";
+			this.uploadTypeNar.UseVisualStyleBackColor = true;
 			// 
-			// uploadypeUpdate
+			// uploadTypeUpdate
 			// 
-			this.uploadypeUpdate.AutoSize = true;
-			this.uploadypeUpdate.Checked = true;
-			this.uploadypeUpdate.Location = new System.Drawing.Point(22, 66);
-			this.uploadypeUpdate.Name = "uploadypeUpdate";
-			this.uploadypeUpdate.Size = new System.Drawing.Size(133, 16);
-			this.uploadypeUpdate.TabIndex = 1;
-			this.uploadypeUpdate.TabStop = true;
-			this.uploadypeUpdate.Text = "ネットワーク更新ファイル";
-			this.uploadypeUpdate.UseVisualStyleBackColor = true;
-			this.uploadypeUpdate.CheckedChanged += new System.EventHandler(this.uploadypeUpdate_CheckedChanged);
+			this.uploadTypeUpdate.AutoSize = true;
+			this.uploadTypeUpdate.Checked = true;
+			this.uploadTypeUpdate.Location = new System.Drawing.Point(22, 66);
+			this.uploadTypeUpdate.Name = "uploadTypeUpdate";
+			this.uploadTypeUpdate.Size = new System.Drawing.Size(133, 16);
+			this.uploadTypeUpdate.TabIndex = 1;
+			this.uploadTypeUpdate.TabStop = true;
+			this.uploadTypeUpdate.Text = "ネットワーク更新ファイル";
+			this.uploadTypeUpdate.UseVisualStyleBackColor = true;
+			this.uploadTypeUpdate.CheckedChanged += new System.EventHandler(this.uploadTypeUpdate_CheckedChanged);
 			// 
 			// label2
 			// 

@@ -129,7 +129,7 @@ namespace Satolist.Tests
 			{
 				wizard.Show();
 				Button next = Find<Button>(wizard, "buttonNext");
-				Find<RadioButton>(wizard, "uploadypeUpdate").Checked = true;
+				Find<RadioButton>(wizard, "uploadTypeUpdate").Checked = true;
 				next.PerformClick();
 				Find<ListBox>(wizard, "listBox1").SelectedIndex = 0;
 				next.PerformClick();
