@@ -65,24 +65,24 @@ namespace Satolist
 
 		private void button2_Click(object sender, EventArgs e)
 		{
-			bool scaleInt;
+			bool isValidScale;
 			this.mIsScaleFloat = false;
 			// The integer parse is tried first, so "2" uses exact integer scaling. Only text that
 			// fails as an int, such as "1.5", takes the float path.
 			if (int.TryParse(this.scale.Text, out this.mScaleInt))
 			{
-				scaleInt = true;
+				isValidScale = true;
 			}
 			else if (!float.TryParse(this.scale.Text, out this.mScaleFloat))
 			{
-				scaleInt = false;
+				isValidScale = false;
 			}
 			else
 			{
-				scaleInt = true;
+				isValidScale = true;
 				this.mIsScaleFloat = true;
 			}
-			if (scaleInt)
+			if (isValidScale)
 			{
 				if (File.Exists(this.surfacesPath.Text))
 				{
@@ -92,12 +92,12 @@ namespace Satolist
 					this.mResult = "";
 					while (true)
 					{
-						string str = streamReader.ReadLine();
-						if (str == null)
+						string line = streamReader.ReadLine();
+						if (line == null)
 						{
 							break;
 						}
-						this.AddScaledSurface(str);
+						this.AddScaledSurface(line);
 					}
 					streamReader.Close();
 					this.mRoot.AddTextEditor(this.mResult, "サーフェス拡大縮小");
@@ -122,15 +122,15 @@ namespace Satolist
 		/// </summary>
 		private void AddScaledSurface(string line)
 		{
-			int num;
+			int commentIndex;
 			this.mComment = "";
 			// The line is split at the first "//". Coordinates are scaled only in the text before
 			// it, and the comment is reattached unchanged.
-			num = line.IndexOf("//");
-			if (num != -1)
+			commentIndex = line.IndexOf("//");
+			if (commentIndex != -1)
 			{
-				this.mComment = line.Substring(num);
-				line = line.Substring(0, num);
+				this.mComment = line.Substring(commentIndex);
+				line = line.Substring(0, commentIndex);
 			}
 			if (this.IsSettingLine("element", line) && this.checkElement.Checked)
 			{
@@ -178,48 +178,43 @@ namespace Satolist
 		/// </summary>
 		private bool IsSettingLine(string key, string line)
 		{
-			string[] strArrays = line.Split(new char[] { ',' });
-			return strArrays[0].IndexOf(key) != -1;
+			string[] fields = line.Split(new char[] { ',' });
+			return fields[0].IndexOf(key) != -1;
 		}
 
 		private bool IsSettingLine(string key1, string key2, string line)
 		{
-			string[] strArrays = line.Split(new char[] { ',' });
-			bool flag = (strArrays[0].IndexOf(key1) == -1 ? false : strArrays[0].IndexOf(key2) != -1);
-			return flag;
+			string[] fields = line.Split(new char[] { ',' });
+			return fields[0].IndexOf(key1) != -1 && fields[0].IndexOf(key2) != -1;
 		}
 
 		private string SurfaceScaling(string line, int[] scaleIndex)
 		{
-			string str;
-			string[] strArrays = line.Split(new char[] { ',' });
-			int[] numArray = scaleIndex;
-			for (int i = 0; i < (int)numArray.Length; i++)
+			string result;
+			string[] fields = line.Split(new char[] { ',' });
+			for (int i = 0; i < scaleIndex.Length; i++)
 			{
-				int num = numArray[i];
+				int index = scaleIndex[i];
 				// Lines with fewer fields than expected keep their short form; only the indices
 				// that exist are scaled.
-				if (num < (int)strArrays.Length)
+				if (index < fields.Length)
 				{
-					string[] str1 = strArrays;
-					str1[num] = str1[num].Replace(" ", "");
-					string[] strArrays1 = strArrays;
-					strArrays1[num] = strArrays1[num].Replace("\u3000", "");
-					string[] str2 = strArrays;
-					str2[num] = str2[num].Replace("\t", "");
-					int num1 = 0;
+					fields[index] = fields[index].Replace(" ", "");
+					fields[index] = fields[index].Replace("\u3000", "");
+					fields[index] = fields[index].Replace("\t", "");
+					int value = 0;
 					// A field that still fails to parse after whitespace removal is left as 0, so
 					// it is written out as 0 whatever the factor.
-					int.TryParse(strArrays[num], out num1);
-					strArrays[num] = this.Scaling(num1).ToString();
+					int.TryParse(fields[index], out value);
+					fields[index] = this.Scaling(value).ToString();
 				}
 			}
-			str = strArrays[0];
-			for (int j = 1; j < (int)strArrays.Length; j++)
+			result = fields[0];
+			for (int j = 1; j < fields.Length; j++)
 			{
-				str = string.Concat(str, ",", strArrays[j]);
+				result = string.Concat(result, ",", fields[j]);
 			}
-			return str;
+			return result;
 		}
 
 		private int Scaling(int value)
@@ -228,7 +223,7 @@ namespace Satolist
 			{
 				// The float product is truncated toward zero. For example, 7 * 1.5 = 10.5 gives
 				// 10, and -7 * 1.5 gives -10.
-				return (int)((float)value * this.mScaleFloat);
+				return (int)(value * this.mScaleFloat);
 			}
 			else
 			{
@@ -244,26 +239,23 @@ namespace Satolist
 		/// </summary>
 		private string SurfaceScaling(string line, int startScaleIndex)
 		{
-			string str;
-			string[] strArrays = line.Split(new char[] { ',' });
-			for (int i = startScaleIndex; i < (int)strArrays.Length; i++)
+			string result;
+			string[] fields = line.Split(new char[] { ',' });
+			for (int i = startScaleIndex; i < fields.Length; i++)
 			{
-				string[] str1 = strArrays;
-				str1[i] = str1[i].Replace(" ", "");
-				string[] strArrays1 = strArrays;
-				strArrays1[i] = strArrays1[i].Replace("\u3000", "");
-				string[] str2 = strArrays;
-				str2[i] = str2[i].Replace("\t", "");
-				int num = 0;
-				int.TryParse(strArrays[i], out num);
-				strArrays[i] = this.Scaling(num).ToString();
+				fields[i] = fields[i].Replace(" ", "");
+				fields[i] = fields[i].Replace("\u3000", "");
+				fields[i] = fields[i].Replace("\t", "");
+				int value = 0;
+				int.TryParse(fields[i], out value);
+				fields[i] = this.Scaling(value).ToString();
 			}
-			str = strArrays[0];
-			for (int j = 1; j < (int)strArrays.Length; j++)
+			result = fields[0];
+			for (int j = 1; j < fields.Length; j++)
 			{
-				str = string.Concat(str, ",", strArrays[j]);
+				result = string.Concat(result, ",", fields[j]);
 			}
-			return str;
+			return result;
 		}
 
 		private void AddResult(string line)
@@ -423,7 +415,7 @@ namespace Satolist
 			this.label4.Name = "label4";
 			this.label4.Size = new System.Drawing.Size(263, 48);
 			this.label4.TabIndex = 13;
-			this.label4.Text = string.Concat("結果はさとりすとのメインウィンドウに表示されます。\r\nメモ帳などに貼り付けて保存してください。\r\n\r\n注意: サーフェス パレット向けの設", "定は変更されません。");
+			this.label4.Text = "結果はさとりすとのメインウィンドウに表示されます。\r\nメモ帳などに貼り付けて保存してください。\r\n\r\n注意: サーフェス パレット向けの設定は変更されません。";
 			base.AutoScaleDimensions = new System.Drawing.SizeF(6f, 12f);
 			base.AutoScaleMode = AutoScaleMode.Font;
 			base.ClientSize = new System.Drawing.Size(415, 208);
