@@ -136,20 +136,19 @@ namespace Satolist
 
 		public void ReloadDictionary(SatoriDic dict)
 		{
-			List<SatoriEvent> l = new List<SatoriEvent>();
+			List<SatoriEvent> events = new List<SatoriEvent>();
 			foreach (var e in dict.eventList) {
-				l.Add(e);
+				events.Add(e);
 			}
-			foreach (var e in l) {
+			foreach (var e in events) {
 				e.RemoveEvent();
 			}
 			satoriFiles.Remove(dict.fileNameN);
 			loadedFiles.Remove(dict.fileName);
 			loadedFilesN.Remove(dict.fileNameN);
-			SatoriDic editDic = null;
 			// Rereads the file from disk through the shared root data object and carries the old
 			// visibility flag over to the fresh dictionary.
-			editDic = root.satori.AddSatoriDic(dict.fileName, dict.folderNameN, false, null, false);
+			SatoriDic editDic = root.satori.AddSatoriDic(dict.fileName, dict.folderNameN, false, null, false);
 			editDic.isVisible = dict.isVisible;
 			// Needed because the reread added its events to the name index even if the dictionary
 			// is hidden.
@@ -197,7 +196,7 @@ namespace Satolist
 			string fileNameN;
 			// Files in the root folder are keyed by bare file name; others by the folder alias
 			// followed by the file name, so the folder alias must already end with its separator.
-			if (folderNameN == "<里々 ルートフォルダ>") {
+			if (folderNameN == SatolistCommons.SATORI_ROOT_FOLDER) {
 				fileNameN = Path.GetFileName(fileName);
 			} else {
 				fileNameN = folderNameN + Path.GetFileName(fileName);
@@ -235,7 +234,7 @@ namespace Satolist
 				dic.isManaged = false;
 				dic.isSatori = false;
 			} else {
-				dic.isManaged = (ProjectData.isDisableListDefault) ? false : true;
+				dic.isManaged = !ProjectData.isDisableListDefault;
 			}
 
 			this.satoriFiles.Add(dic.fileNameN, dic);
@@ -274,7 +273,7 @@ namespace Satolist
 				insertDic.folderName = new DirectoryInfo(fileName).Parent.FullName;
 
 				// 表示データかどうか
-				if (insertDic.folderNameN == "<里々 ルートフォルダ>") {
+				if (insertDic.folderNameN == SatolistCommons.SATORI_ROOT_FOLDER) {
 					insertDic.isVisible = (GhostSettings.mCurrent.mLoadedFolder.Contains(SatolistCommons.SATORI_ROOT_FOLDER));
 				} else {
 					// Drops the last character of the folder alias, its trailing separator, before
@@ -330,9 +329,9 @@ namespace Satolist
 							{
 								insertEvent = new SatoriEvent(insertDic);
 								insertEvent.EventType = SatoriEvent.TYPE.EVENT;
-								LineOperation line2 = new LineOperation(str);
-								insertEvent.Name = line2.title;
-								insertEvent.Condition = line2.judge;
+								LineOperation label = new LineOperation(str);
+								insertEvent.Name = label.title;
+								insertEvent.Condition = label.judge;
 								insertEvent.SetFileName(fileName, insertDic.fileNameN);
 
 								// さとりすと用
@@ -358,9 +357,9 @@ namespace Satolist
 							{
 								insertEvent = new SatoriEvent(insertDic);
 								insertEvent.EventType = SatoriEvent.TYPE.WORD;
-								LineOperation line2 = new LineOperation(str);
-								insertEvent.Name = line2.title;
-								insertEvent.Condition = line2.judge;
+								LineOperation label = new LineOperation(str);
+								insertEvent.Name = label.title;
+								insertEvent.Condition = label.judge;
 								insertEvent.SetFileName(fileName, insertDic.fileNameN);
 
 								//辞書イベントを辞書に登録
@@ -441,7 +440,7 @@ namespace Satolist
 		public SatoriDic AddSatoriDic(string fileName, string folderNameN, bool isTemp = false, RootWindow root = null, bool isUnmanaged = false)
 		{
 			string fileNameN;
-			if (folderNameN == "<里々 ルートフォルダ>") {
+			if (folderNameN == SatolistCommons.SATORI_ROOT_FOLDER) {
 				fileNameN = Path.GetFileName(fileName);
 			} else {
 				fileNameN = folderNameN + Path.GetFileName(fileName);
@@ -610,7 +609,7 @@ namespace Satolist
 			}
 			// Brackets are removed before the \q scan so tags inside brackets already counted are
 			// not read again.
-			line = line = SatolistCommons.GetIgnoreKakko(line);
+			line = SatolistCommons.GetIgnoreKakko(line);
 			// 文参照（組込み）
 			GetMatchJumpString(line, "\\\\q\\[.+?,(?<jump>.*?)[,\\]]", ev);
 		}
@@ -803,9 +802,9 @@ namespace Satolist
 
 		public static string GetUnManagedString(SatoriDic dic)
 		{
-			StringWriter x = new StringWriter();
-			SatoriData.SaveTextStream(dic, x);
-			return x.ToString();
+			StringWriter writer = new StringWriter();
+			SatoriData.SaveTextStream(dic, writer);
+			return writer.ToString();
 		}
 
 		// 編集情報あり状態なら true 、なければ false

@@ -98,7 +98,6 @@ namespace Satolist
 			get
 			{
 				HashSet<string> ret = new HashSet<string>();
-				ret.Clear();
 				foreach (var ev in eventList) {
 					ret.Add(ev.Name);
 				}
@@ -193,13 +192,13 @@ namespace Satolist
 			}
 		}
 
-		private void AnalyzeTextTask___()
+		private void AnalyzeTextTask()
 		{
 			string target = this.unmanagedText;
 
 		}
 
-		private void SetText___(string unmanaged_text)
+		private void SetText(string unmanaged_text)
 		{
 
 		}

@@ -1,6 +1,6 @@
 namespace Satolist {
 	/// <summary>
-	/// -hogeの形式の設定row文字列を読み取る。
+	/// -hogeの形式の設定行の文字列を読み取る。
 	/// </summary>
 	public abstract class SaveSetting<Type> {
 		protected string mHead;
