@@ -1144,8 +1144,6 @@ namespace Satolist
 			base.Dispose(disposing);
 		}
 
-		#region Windows フォーム デザイナで生成されたコード
-
 		/// <summary>
 		/// デザイナ サポートに必要なメソッドです。このメソッドの内容を
 		/// コード エディタで変更しないでください。
@@ -1575,8 +1573,6 @@ namespace Satolist
 			this.ResumeLayout(false);
 
 		}
-
-		#endregion Windows フォーム デザイナで生成されたコード
 
 		#endregion Windows フォーム デザイナで生成されたコード
 
